@@ -18,7 +18,12 @@ namespace AccessDataLibrary
 
 		public AccessBase()
 		{
-			sqlConnection1 = new SqlConnection(ConfigurationManager.AppSettings["SqlConnectionString"]);
+			// Under Mono, a System.Web call in a non-default AppDomain swaps the configuration
+			// system and AppSettings then comes back empty; the program's own file still holds it.
+			string connectionString = ConfigurationManager.AppSettings["SqlConnectionString"];
+			if (string.IsNullOrEmpty(connectionString))
+				connectionString = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["SqlConnectionString"].Value;
+			sqlConnection1 = new SqlConnection(connectionString);
 			sqlSelectCommand1 = new SqlCommand("", sqlConnection1);
 			sqlInsertCommand1 = new SqlCommand("", sqlConnection1);
 			sqlUpdateCommand1 = new SqlCommand("", sqlConnection1);
