@@ -280,6 +280,9 @@ namespace Security_Center_Overview
             if(_topControl == null)
             {
                 IntPtr ptrTopWindow = Process.GetCurrentProcess().MainWindowHandle;
+                // Mono gives no process main window handle: take the window this control sits in.
+                if(ptrTopWindow == IntPtr.Zero && TopLevelControl != null && TopLevelControl.IsHandleCreated)
+                    ptrTopWindow = TopLevelControl.Handle;
                 if(ptrTopWindow != IntPtr.Zero)
                 {
                     _topControl = Control.FromHandle(ptrTopWindow) as Form;

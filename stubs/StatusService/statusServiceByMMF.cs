@@ -1,0 +1,101 @@
+// Stand-in for the device status service, a Windows service that watches the security devices and
+// can't be had here. It reads the status from DeviceStatus.txt in the program's folder instead: one
+// NAME=STATUS line per device or task (TPM=DEVICE_READY, SECURITY_CONFIG=TASK_DONE). A device with
+// no line is not present and a task with no line is not done; with no file the service counts as
+// not running.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using StatusInterfaces;
+
+namespace Status_Lib
+{
+    public class statusServiceByMMF
+    {
+        public static readonly string StatusFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStatus.txt");
+
+        private static readonly statusServiceByMMF _instance = new statusServiceByMMF();
+        private readonly Dictionary<eDEVICE_ID, eDeviceStatus> _reported = new Dictionary<eDEVICE_ID, eDeviceStatus>();
+        private readonly Dictionary<eTASK_ID, eTASK_STATUS> _reportedTasks = new Dictionary<eTASK_ID, eTASK_STATUS>();
+        private bool _querying;
+
+        public static statusServiceByMMF Instance
+        {
+            get { return _instance; }
+        }
+
+        public event DeviceStatusDelegate2 OnDeviceStatusChanged;
+        public event TaskStatusDelegate2 OnTaskStatusChanged;
+        public event Action<object, int> OnQueryStatusPercentageChanged;
+        public event Action OnQueryStatusBegin;
+        public event Action OnQueryStatusEnd;
+
+        /// <summary>
+        /// Reads every device and task once: begin, a change event for each status that differs from
+        /// the last one reported, the percentage after each device, end. A call made while a query
+        /// runs (from one of its handlers) returns at once.
+        /// </summary>
+        public void StartQueryStatus()
+        {
+            if (!File.Exists(StatusFile))
+                throw new ServiceNotRunningException("No status source: " + StatusFile);
+            if (_querying)
+                return;
+            _querying = true;
+            try
+            {
+                if (OnQueryStatusBegin != null) OnQueryStatusBegin();
+                foreach (eTASK_ID task in Enum.GetValues(typeof(eTASK_ID)))
+                {
+                    eTASK_STATUS status = getTaskStatus(task), last;
+                    if ((!_reportedTasks.TryGetValue(task, out last) || last != status) && OnTaskStatusChanged != null)
+                        OnTaskStatusChanged(this, new TaskInfoEventArgs(task, status));
+                    _reportedTasks[task] = status;
+                }
+                eDEVICE_ID[] devices = { eDEVICE_ID.TPM, eDEVICE_ID.FINGERPRINT, eDEVICE_ID.SMARTCARD, eDEVICE_ID.CONTACTLESS_SMARTCARD };
+                for (int i = 0; i < devices.Length; i++)
+                {
+                    eDeviceStatus status = getDeviceStatus(devices[i]), last;
+                    if ((!_reported.TryGetValue(devices[i], out last) || last != status) && OnDeviceStatusChanged != null)
+                        OnDeviceStatusChanged(this, new DeviceInfoEventArgs(devices[i], status));
+                    _reported[devices[i]] = status;
+                    if (OnQueryStatusPercentageChanged != null) OnQueryStatusPercentageChanged(this, (i + 1) * 100 / devices.Length);
+                }
+                if (OnQueryStatusEnd != null) OnQueryStatusEnd();
+            }
+            finally
+            {
+                _querying = false;
+            }
+        }
+
+        public eDeviceStatus getDeviceStatus(eDEVICE_ID device)
+        {
+            string value;
+            eDeviceStatus status;
+            return Read().TryGetValue(device.ToString(), out value) && Enum.TryParse(value, out status) ? status : eDeviceStatus.DEVICE_NOT_PRESENT;
+        }
+
+        public eTASK_STATUS getTaskStatus(eTASK_ID task)
+        {
+            string value;
+            eTASK_STATUS status;
+            return Read().TryGetValue(task.ToString(), out value) && Enum.TryParse(value, out status) ? status : eTASK_STATUS.TASK_NOT_DONE;
+        }
+
+        private static Dictionary<string, string> Read()
+        {
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            if (File.Exists(StatusFile))
+            {
+                foreach (string line in File.ReadAllLines(StatusFile))
+                {
+                    string[] pair = line.Split('=');
+                    if (pair.Length == 2)
+                        values[pair[0].Trim()] = pair[1].Trim();
+                }
+            }
+            return values;
+        }
+    }
+}
