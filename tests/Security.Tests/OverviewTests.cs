@@ -160,7 +160,8 @@ namespace Security.Tests
 				control.UIDeviceStatusCallBack(null, new DeviceInfoEventArgs(eDEVICE_ID.NONE, eDeviceStatus.DEVICE_NOT_PRESENT));
 			});
 			Pump(() => raised.IsCompleted, 10000);
-			raised.Wait();
+			Assert.True(raised.IsCompleted);
+			Assert.Null(raised.Exception);
 
 			UserControlInstalledHardware smartcard = Find<UserControlInstalledHardware>("userCtrlHardwareSmartcard");
 			Assert.True(smartcard.Visible);
