@@ -143,12 +143,12 @@ static class Program
             ushort command = CommandCode(sql);
             try
             {
-                using (var command1 = new SqliteCommand(sql, db))
+                using (var sqlite = new SqliteCommand(sql, db))
                 {
                     // Parameters the statement doesn't name are ignored by SQLite.
                     foreach (SqliteParameter p in parameters)
-                        command1.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value ?? DBNull.Value));
-                    using (SqliteDataReader result = command1.ExecuteReader())
+                        sqlite.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value ?? DBNull.Value));
+                    using (SqliteDataReader result = sqlite.ExecuteReader())
                     {
                         if (result.FieldCount == 0)
                         {
@@ -175,8 +175,9 @@ static class Program
             }
             catch (Exception e)
             {
+                // The rest of the batch is not run, so this is its last DONE.
                 reply.Error(e.Message);
-                reply.Done(done, (ushort)(0x02 | more), command, 0);
+                reply.Done(done, (ushort)(inProc ? 0x03 : 0x02), command, 0);
                 break;
             }
         }
