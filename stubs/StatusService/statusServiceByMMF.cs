@@ -44,10 +44,11 @@ namespace Status_Lib
             _querying = true;
             try
             {
+                Dictionary<string, string> values = Read();
                 if (OnQueryStatusBegin != null) OnQueryStatusBegin();
                 foreach (eTASK_ID task in Enum.GetValues(typeof(eTASK_ID)))
                 {
-                    eTASK_STATUS status = getTaskStatus(task), last;
+                    eTASK_STATUS status = Status(values, task.ToString(), eTASK_STATUS.TASK_NOT_DONE), last;
                     if ((!_reportedTasks.TryGetValue(task, out last) || last != status) && OnTaskStatusChanged != null)
                         OnTaskStatusChanged(this, new TaskInfoEventArgs(task, status));
                     _reportedTasks[task] = status;
@@ -55,7 +56,7 @@ namespace Status_Lib
                 eDEVICE_ID[] devices = { eDEVICE_ID.TPM, eDEVICE_ID.FINGERPRINT, eDEVICE_ID.SMARTCARD, eDEVICE_ID.CONTACTLESS_SMARTCARD };
                 for (int i = 0; i < devices.Length; i++)
                 {
-                    eDeviceStatus status = getDeviceStatus(devices[i]), last;
+                    eDeviceStatus status = Status(values, devices[i].ToString(), eDeviceStatus.DEVICE_NOT_PRESENT), last;
                     if ((!_reported.TryGetValue(devices[i], out last) || last != status) && OnDeviceStatusChanged != null)
                         OnDeviceStatusChanged(this, new DeviceInfoEventArgs(devices[i], status));
                     _reported[devices[i]] = status;
@@ -71,16 +72,20 @@ namespace Status_Lib
 
         public eDeviceStatus getDeviceStatus(eDEVICE_ID device)
         {
-            string value;
-            eDeviceStatus status;
-            return Read().TryGetValue(device.ToString(), out value) && Enum.TryParse(value, out status) ? status : eDeviceStatus.DEVICE_NOT_PRESENT;
+            return Status(Read(), device.ToString(), eDeviceStatus.DEVICE_NOT_PRESENT);
         }
 
         public eTASK_STATUS getTaskStatus(eTASK_ID task)
         {
+            return Status(Read(), task.ToString(), eTASK_STATUS.TASK_NOT_DONE);
+        }
+
+        /// <summary>The status on name's line, or absent when it has no line (or no known status).</summary>
+        private static T Status<T>(Dictionary<string, string> values, string name, T absent) where T : struct
+        {
             string value;
-            eTASK_STATUS status;
-            return Read().TryGetValue(task.ToString(), out value) && Enum.TryParse(value, out status) ? status : eTASK_STATUS.TASK_NOT_DONE;
+            T status;
+            return values.TryGetValue(name, out value) && Enum.TryParse(value, out status) ? status : absent;
         }
 
         private static Dictionary<string, string> Read()
