@@ -154,16 +154,14 @@ namespace Security.Tests
 		public void DeviceEventFromAnotherThreadUpdatesItsRowAndOneForNoneIsOnlyLogged()
 		{
 			Open();
-			Task raised = Task.Run(() =>
-			{
-				control.UIDeviceStatusCallBack(null, new DeviceInfoEventArgs(eDEVICE_ID.SMARTCARD, eDeviceStatus.DEVICE_READY));
-				control.UIDeviceStatusCallBack(null, new DeviceInfoEventArgs(eDEVICE_ID.NONE, eDeviceStatus.DEVICE_NOT_PRESENT));
-			});
+			UserControlInstalledHardware smartcard = Find<UserControlInstalledHardware>("userCtrlHardwareSmartcard");
+			File.AppendAllText(statusServiceByMMF.StatusFile, "SMARTCARD=DEVICE_READY\n");
+			Pump(() => smartcard.Visible, 5000);
+			Task raised = Task.Run(() => control.UIDeviceStatusCallBack(null, new DeviceInfoEventArgs(eDEVICE_ID.NONE, eDeviceStatus.DEVICE_NOT_PRESENT)));
 			Pump(() => raised.IsCompleted, 10000);
 			Assert.True(raised.IsCompleted);
 			Assert.Null(raised.Exception);
 
-			UserControlInstalledHardware smartcard = Find<UserControlInstalledHardware>("userCtrlHardwareSmartcard");
 			Assert.True(smartcard.Visible);
 			Assert.Equal("Ready", smartcard.DeviceStatus);
 			Assert.True(Find<UserControlInstalledHardware>("userCtrlHardwareTPM").Visible);
@@ -244,19 +242,22 @@ namespace Security.Tests
 		}
 
 		[Fact]
-		public void PollingRunsWhileTheTopWindowShowsAndStopsWhenItHides()
+		public void StatusChangesReachTheRowsOnlyWhileTheTopWindowShows()
 		{
 			Open();
-			FieldInfo mutex = typeof(SecurityCenterTopLevelUserControl).GetField("_mutexPollWhileActive", BindingFlags.NonPublic | BindingFlags.Instance);
-			Assert.NotNull(mutex.GetValue(control));
+			UserControlInstalledHardware tpm = Find<UserControlInstalledHardware>("userCtrlHardwareTPM");
+			Assert.Equal("Ready", tpm.DeviceStatus);
 
 			form.Hide();
-			Pump(() => mutex.GetValue(control) == null, 2000);
-			Assert.Null(mutex.GetValue(control));
+			Pump(() => false, 200);
+			File.WriteAllText(statusServiceByMMF.StatusFile, "TPM=DEVICE_SETUP_REQUIRED\n");
+			Pump(() => false, 2500);
+			Assert.Equal("Ready", tpm.DeviceStatus);
 
 			form.Show();
-			Pump(() => mutex.GetValue(control) != null, 2000);
-			Assert.NotNull(mutex.GetValue(control));
+			Pump(() => tpm.DeviceStatus != "Ready", 5000);
+			Assert.Equal("Setup Required", tpm.DeviceStatus);
+			Assert.False(Find<UserControlInstalledHardware>("userCtrlHardwareFingerprint").Visible);
 		}
 	}
 }
