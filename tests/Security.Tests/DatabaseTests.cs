@@ -55,6 +55,8 @@ namespace Security.Tests
 			Assert.Equal(Convert.ToInt32(first), Neighbour(true, second));
 			Assert.Equal(0, Neighbour(true, first));
 			Assert.Equal(0, Neighbour(false, third));
+			string today = DateTime.Today.ToString("yyyy-MM-dd");
+			Assert.Equal(Convert.ToInt32(second), new ErrorLogClass().Getid(false, first.ToString(), today, today, "", "", "", "", "id"));
 
 			new ErrorLogClass().DeleteErrorLog();
 			Assert.Empty(List("", "").Rows);
@@ -74,6 +76,8 @@ namespace Security.Tests
 			Assert.Equal("/new.aspx", list.Rows[0][ErrorLogData.RequestPath]);
 
 			Assert.Equal("/old.aspx", List("", "ExceptionTime").Rows[0][ErrorLogData.RequestPath]);
+			Assert.Equal("/new.aspx", List("", "ExceptionTime oldest").Rows[0][ErrorLogData.RequestPath]);
+			Assert.Equal("/old.aspx", List("", "IpAddres DESC, ExceptionTime").Rows[0][ErrorLogData.RequestPath]);
 			Assert.Equal("/old.aspx", ((DataRow)Assert.Single(List("out", "").Rows))[ErrorLogData.RequestPath]);
 			string today = DateTime.Today.ToString("yyyy-MM-dd");
 			ErrorLogData byDayAndAddress = new ErrorLogClass().SelectErrorLog("", today, today, "2.7", "new", "", "", "");
@@ -114,12 +118,16 @@ namespace Security.Tests
 			for (int i = 1; i <= 4; i++)
 				SqlServerStandIn.Execute("INSERT INTO XWGL (XXBH, XXBT, FBSJ, XXDJCS, SHJB) VALUES (@p0, @p1, @p2, 0, 1)", i, "news" + i, DateTime.Today.AddDays(-i));
 
-			string page = new MainDesktop().BuildHtmlPage("1", "u1", "d1", "", "3", "0", "", "xw;x;x;x");
+			for (int i = 1; i <= 4; i++)
+				Notice(10 + i, "notice" + i, "0");
+
+			string page = new MainDesktop().BuildHtmlPage("1", "u1", "d1", "", "3", "0", "", "xw;tzgg;x;x");
 
 			Assert.Contains("news1</a>", page);
 			Assert.Contains("news2</a>", page);
 			Assert.DoesNotContain("news3</a>", page);
-			Assert.Contains("更多新闻......", page);
+			Assert.Contains("moreinformation.aspx?id=2'  target=\"_blank\" class='mainList'>更多新闻......", page);
+			Assert.Contains("moreinformation.aspx?id=1'  target=\"_blank\" class='mainList'>更多通知......", page);
 		}
 
 		[Fact]

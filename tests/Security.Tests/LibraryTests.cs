@@ -45,15 +45,17 @@ namespace Security.Tests
 			Assert.NotEqual("Password1", once);
 			Assert.Matches(new Regex("^[\\x20-\\x7e]+$"), once);
 			Assert.Equal(once, Security.HIS.Encrypt.Cipher("Password1"));
+			for (char first = ' '; first <= '~'; first++)
+				Assert.Equal(2, Security.HIS.Encrypt.Cipher(first + "x").Length);
 		}
 
 		[Fact]
-		public void InitDbFillsTheSixConnectionStrings()
+		public void InitDbFillsTheSixConnectionStringsFromTheSettings()
 		{
 			new Security.SECClass().Init_Db();
 			foreach (string db in new[] { Security.SECClass.MainDb, Security.SECClass.SysDb, Security.SECClass.UserDb, Security.SECClass.MrpDb, Security.SECClass.HistDb, Security.SECClass.AssDb })
 				Assert.StartsWith("uid=sa;", db);
-			Assert.EndsWith("database=SFXDB", Security.SECClass.MainDb);
+			Assert.Equal("uid=sa;pwd=stand-in;server=127.0.0.1,14331;database=SFXDB", Security.SECClass.MainDb);
 		}
 	}
 }

@@ -18,17 +18,28 @@ namespace AccessDataLibrary
 
 		public AccessBase()
 		{
-			// Under Mono, a System.Web call in a non-default AppDomain swaps the configuration
-			// system and AppSettings then comes back empty; the program's own file still holds it.
-			string connectionString = ConfigurationManager.AppSettings["SqlConnectionString"];
-			if (string.IsNullOrEmpty(connectionString))
-				connectionString = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["SqlConnectionString"].Value;
-			sqlConnection1 = new SqlConnection(connectionString);
+			sqlConnection1 = new SqlConnection(Setting("SqlConnectionString"));
 			sqlSelectCommand1 = new SqlCommand("", sqlConnection1);
 			sqlInsertCommand1 = new SqlCommand("", sqlConnection1);
 			sqlUpdateCommand1 = new SqlCommand("", sqlConnection1);
 			sqlDeleteCommand1 = new SqlCommand("", sqlConnection1);
 			sqlDataAdapter1 = new SqlDataAdapter(sqlSelectCommand1);
+		}
+
+		/// <summary>
+		/// 调用程序配置文件 appSettings 中的一项；没有该项时为 null。
+		/// </summary>
+		public static string Setting(string key)
+		{
+			// Under Mono, a System.Web call in a non-default AppDomain swaps the configuration
+			// system and AppSettings then comes back empty; the program's own file still holds it.
+			string value = ConfigurationManager.AppSettings[key];
+			if (string.IsNullOrEmpty(value))
+			{
+				KeyValueConfigurationElement element = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key];
+				value = element == null ? null : element.Value;
+			}
+			return value;
 		}
 
 		/// <summary>

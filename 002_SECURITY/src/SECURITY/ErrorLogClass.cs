@@ -62,10 +62,10 @@ namespace SECURITY
 	 // string.Empty and would add a condition with a null parameter.
 	 if (ExceptionTime1 !=string.Empty)
 	 {
-		 // Unlike SelectErrorLog, the times here are compared as raw strings against the full
-		 // ExceptionTime value, so the same inputs can select a different set of rows than the
-		 // list shows.
-		 ls_Where_SQL+=" (ExceptionTime >= @ExceptionTime1) and ";
+		 // As in SelectErrorLog, the times are compared by day, so the same inputs select the
+		 // same rows as the list shows.
+		 ExceptionTime1 = System.DateTime.Parse(ExceptionTime1).ToString("yyyy-MM-dd");
+		 ls_Where_SQL+=" (convert(varchar(10),ExceptionTime,120) >= @ExceptionTime1) and ";
 		 sqlSelectCommand1.Parameters.Add(new SqlParameter("@ExceptionTime1", SqlDbType.VarChar));
 		 sqlSelectCommand1.Parameters["@ExceptionTime1"].Value =ExceptionTime1 ;
 
@@ -73,7 +73,8 @@ namespace SECURITY
 
 	 if (ExceptionTime2 !=string.Empty)
 	 {
-		 ls_Where_SQL+=" (ExceptionTime <= @ExceptionTime2) and ";
+		 ExceptionTime2 = System.DateTime.Parse(ExceptionTime2).ToString("yyyy-MM-dd");
+		 ls_Where_SQL+=" (convert(varchar(10),ExceptionTime,120) <= @ExceptionTime2) and ";
 		 sqlSelectCommand1.Parameters.Add(new SqlParameter("@ExceptionTime2", SqlDbType.VarChar));
 		 sqlSelectCommand1.Parameters["@ExceptionTime2"].Value =ExceptionTime2 ;
 
@@ -425,8 +426,10 @@ namespace SECURITY
 	{
 		if (SORT == null)
 			return false;
-		// \w also matches non-ASCII letters, so column names in other scripts pass.
-		return Regex.IsMatch(SORT, @"^[\w\s,\.\[\]]+$");
+		// \w also matches non-ASCII letters, so column names in other scripts pass. Each term is
+		// one column name (dotted or bracketed parts) with an optional ASC or DESC.
+		const string term = @"(\w+|\[\w+\])(\.(\w+|\[\w+\]))*(\s+(asc|desc))?";
+		return Regex.IsMatch(SORT, @"^\s*" + term + @"(\s*,\s*" + term + @")*\s*$", RegexOptions.IgnoreCase);
 	}
 
 

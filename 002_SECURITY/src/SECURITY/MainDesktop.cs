@@ -198,7 +198,7 @@ namespace SECURITY
                 // This closes the shortcut table even when kjcdsz is empty, so the column is still
                 // emitted with no entries.
                 htmldata = htmldata +
-                "    <TBODY> \n " +
+                "    </TBODY> \n " +
                 "</TABLE> \n " +
                 "</td> \n";
             }
@@ -800,7 +800,7 @@ namespace SECURITY
                 {
                     alldzgg = alldzgg + "<tr> \n" +
                     "<td class='mainTd3' width='18'></td> \n" +
-                    "<td class='mainTd' align='right' height=24><a href='moreinformation.aspx?id=2'  target=\"_blank\" class='mainList'>更多通知......</a></td> \n" +
+                    "<td class='mainTd' align='right' height=24><a href='moreinformation.aspx?id=1'  target=\"_blank\" class='mainList'>更多通知......</a></td> \n" +
                     "</tr> \n";
                 }
                 rownum = rownum + ds.Rows.Count;

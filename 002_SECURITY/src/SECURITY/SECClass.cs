@@ -37,19 +37,20 @@ namespace Security
         }
 
         /// <summary>
-        /// Always returns null. It overwrites the static connection strings, so every SECClass
-        /// instance shares them, and it must run before any code reads MainDb through AssDb.
+        /// Always returns null. It overwrites the static connection strings with the appSettings
+        /// keys of the same names (MainDb through AssDb) of the calling program's configuration
+        /// file, so every SECClass instance shares them, and it must run before any code reads them.
         /// </summary>
         public object Init_Db()
         {
             object rt = null;
 
-            MainDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=SFXDB";
-            SysDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=SFXSYS";
-            UserDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=SFXUSER";
-            MrpDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=SSMSWORK";
-            HistDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=HISTDB";
-            AssDb = "uid=sa;pwd=<password>;server=192.168.0.120;database=SFXEXDB";
+            MainDb = AccessDataLibrary.AccessBase.Setting("MainDb");
+            SysDb = AccessDataLibrary.AccessBase.Setting("SysDb");
+            UserDb = AccessDataLibrary.AccessBase.Setting("UserDb");
+            MrpDb = AccessDataLibrary.AccessBase.Setting("MrpDb");
+            HistDb = AccessDataLibrary.AccessBase.Setting("HistDb");
+            AssDb = AccessDataLibrary.AccessBase.Setting("AssDb");
             return rt;
         }
     }

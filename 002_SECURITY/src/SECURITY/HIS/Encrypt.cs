@@ -51,7 +51,6 @@ namespace Security.HIS
                 }
 
             }
-            to_text = to_text.Trim();
             return to_text;
         }
     }
