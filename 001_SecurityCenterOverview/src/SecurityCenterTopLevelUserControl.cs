@@ -85,7 +85,8 @@ namespace Security_Center_Overview
                 
             }
 
-            _DelegateLogError = _LogFileErrors.DelegateLogError;
+            // Without a log file, errors are dropped instead of stopping the control.
+            _DelegateLogError = _LogFileErrors != null ? _LogFileErrors.DelegateLogError : delegate { };
             
             //Create Delegates for callbacks
             _DelegateContainer.DelegateLogError = _DelegateLogError;
@@ -157,7 +158,7 @@ namespace Security_Center_Overview
             _DelegateContainer.RunTaskRequest = _DelegateRunTaskRequest;
     
             // Ensure that the logging delegate is assigned; otherwise, no logging happens
-            _DelegateContainer.DelegateLogError = _LogFileErrors.DelegateLogError;
+            _DelegateContainer.DelegateLogError = _DelegateLogError;
 
             //Make sure button images are up to date
             StandardGraphicalFormatEngine.UpdateTaskButtonsEnabledStatus(_DelegateContainer, _StandardGraphicalFormatEngine, _AppRunTaskByTaskID);
@@ -327,6 +328,12 @@ namespace Security_Center_Overview
         /// </summary>
         private void DCP_Term()
         {
+            // DCP_Init starts the retry timer again when a new handle is created.
+            if(_timerCheckForDCPWindow != null)
+            {
+                _timerCheckForDCPWindow.Stop();
+                _timerCheckForDCPWindow = null;
+            }
             if(_topControl != null)
             {
                 _topControl.VisibleChanged -= TopLevelControl_VisibleChanged;
@@ -649,6 +656,7 @@ namespace Security_Center_Overview
                 System.Diagnostics.ProcessStartInfo pInfo = new System.Diagnostics.ProcessStartInfo(path);
                 p.StartInfo = pInfo;
                 p.Start();
+                p.Dispose();
             }
             catch (Exception ex)
             {
@@ -675,18 +683,30 @@ namespace Security_Center_Overview
 
         /// <summary>
         /// Runs on a thread-pool thread and executes the security center assembly inside its own
-        /// AppDomain, as the comment on fnStartLocalAssembly requires.
+        /// AppDomain, as the comment on fnStartLocalAssembly requires. The domain is unloaded when
+        /// the assembly returns; a failure, such as a missing AppPath, is logged with the path tried.
         /// </summary>
         private void PerformTask1(object state)
         {
-            Thread.CurrentThread.Name = "Security Center";
-            _otherDomain = AppDomain.CreateDomain("Security Center");
-            String sPath = GetPathtoSecurityCenter();
-            _otherDomain.ExecuteAssembly(sPath);
+            String sPath = String.Empty;
+            try
+            {
+                // A reused pool thread keeps the name given here, and a name can be set only once.
+                if (Thread.CurrentThread.Name != "Security Center")
+                    Thread.CurrentThread.Name = "Security Center";
+                _otherDomain = AppDomain.CreateDomain("Security Center");
+                sPath = GetPathtoSecurityCenter();
+                _otherDomain.ExecuteAssembly(sPath);
+                AppDomain.Unload(_otherDomain);
+            }
+            catch (Exception ex)
+            {
+                _DelegateLogError("Security Center Overview Plugin", "fnStartLocalAssembly", "Run Security Center(ExecuteAssembly)", "ERROR: at: " + sPath, ex);
+            }
         }
         /// <summary>
         /// Returns the AppPath value under the USC key. It returns String.Empty when the key, its
-        /// values or AppPath are missing.
+        /// values or AppPath are missing, or when the key cannot be read.
         /// </summary>
         private static String GetPathtoSecurityCenter()
         {
@@ -711,11 +731,13 @@ namespace Security_Center_Overview
                         }
                     }
                 }
+                if (key2 != null)
+                    key2.Close();
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
-                Value1 = ex.Message;
+                Value1 = String.Empty;
                 return Value1;
             }
             if (Apppath.Count == 0)
@@ -837,6 +859,22 @@ namespace Security_Center_Overview
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // The status service outlives this control; stop it calling into a disposed one.
+                try
+                {
+                    statusServiceByMMF instance = statusServiceByMMF.Instance;
+                    instance.OnDeviceStatusChanged -= UIDeviceStatusCallBack;
+                    instance.OnTaskStatusChanged -= UITaskStatusCallBack;
+                    instance.OnQueryStatusPercentageChanged -= UIQueryStatusPercentageChanged;
+                    instance.OnQueryStatusBegin -= UIOnQueryStatusBegin;
+                    instance.OnQueryStatusEnd -= UIOnQueryStatusEnd;
+                }
+                catch
+                {
+                }
             }
             base.Dispose(disposing);
         }

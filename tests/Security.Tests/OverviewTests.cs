@@ -208,6 +208,19 @@ namespace Security.Tests
 
 			Invoke(Find<LinkLabel>("linkLabelRunSecurityConfigWizard"), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null));
 			Assert.Contains("Run task SECURITY_CONFIG\tError: cannot start: ", LogText());
+
+			form.Dispose();
+			File.Delete(Log);
+			Directory.CreateDirectory(Log);
+			try
+			{
+				Open();
+				Assert.Equal("Ready", Find<UserControlInstalledHardware>("userCtrlHardwareTPM").DeviceStatus);
+			}
+			finally
+			{
+				Directory.Delete(Log);
+			}
 		}
 
 		[Fact]
@@ -234,9 +247,12 @@ namespace Security.Tests
 			CompilerResults built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options,
 				"class P { static void Main() { System.IO.File.WriteAllText(@\"" + marker + "\", System.AppDomain.CurrentDomain.FriendlyName); } }");
 			Assert.Empty(built.Errors);
-			SetAppPath(exe);
 			Open();
+			Assert.True(control.fnStartLocalAssembly());
+			Pump(() => LogText().Contains("Run Security Center(ExecuteAssembly)\tERROR: at: \t"), 10000);
+			Assert.Contains("Run Security Center(ExecuteAssembly)\tERROR: at: \t", LogText());
 
+			SetAppPath(exe);
 			Assert.True(control.fnStartLocalAssembly());
 			Assert.Equal("Security Center", WrittenText(marker));
 		}

@@ -23,7 +23,17 @@ namespace SecurityCenterControls
                 + (ex == null ? "" : "\t" + ex) + Environment.NewLine;
             lock (_lock)
             {
-                File.AppendAllText(_path, line);
+                // A log file that cannot be written loses the line; the caller goes on.
+                try
+                {
+                    File.AppendAllText(_path, line);
+                }
+                catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
+                }
             }
         }
     }
