@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -47,7 +46,7 @@ namespace Security.Tests
 		/// <summary>Runs one statement with its values as parameters @p0, @p1, ...</summary>
 		public static void Execute(string sql, params object[] values)
 		{
-			using (SqlConnection connection = new SqlConnection(ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["SqlConnectionString"].Value))
+			using (SqlConnection connection = new SqlConnection(AccessDataLibrary.AccessBase.Setting("SqlConnectionString")))
 			using (SqlCommand command = new SqlCommand(sql, connection))
 			{
 				for (int i = 0; i < values.Length; i++)
