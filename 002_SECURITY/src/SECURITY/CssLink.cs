@@ -9,26 +9,23 @@ namespace SECURITY
 	{
 		public string BuildCssLinkBrowse(string style)
 		{
-			// Always empty; the returned link is this empty string plus the tag, so the value
-			// returned is exactly the tag text.
-			string result = "";
 			// Themes 1 and 2 share the sky blue sheet here, and 3 and 6 share green; theme 5
 			// points to BrowsemGreen.css, which is a different file from the green sheet.
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/BrowseSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/BrowseSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/BrowseSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/BrowseSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/BrowseGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/BrowseGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/BrowseBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/BrowseBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/BrowsemGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/BrowsemGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
@@ -37,22 +34,21 @@ namespace SECURITY
 		/// </summary>
 		public string BuildCssLinkForm(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/FormSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/FormSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/FormSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/FormSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/FormGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/FormGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/FormBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/FormBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/FormGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/FormGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
@@ -62,43 +58,41 @@ namespace SECURITY
 		/// </summary>
 		public string BuildCssLinkMainFrame(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/MainMicrosoftBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MainMicrosoftBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/MainSkyblue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MainSkyblue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/MainGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MainGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/MainBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MainBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/MainGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MainGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
 		public string BuildCssLinkMenuPucker(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/MenuPuckerSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuPuckerSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/MenuPuckerSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuPuckerSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/MenuPuckerGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuPuckerGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/MenuPuckerBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuPuckerBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/MenuPuckerGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuPuckerGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
@@ -108,60 +102,57 @@ namespace SECURITY
 		/// </summary>
 		public string BuildCssLinkMenuTree(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				default:
-					return result;
+					return "";
 				case "1":
 				case "2":
 				case "3":
 				case "4":
 				case "5":
 				case "6":
-					return result + "<LINK href=\"../CssPub/MenuTreeBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/MenuTreeBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 			}
 		}
 
 		public string BuildCssLinkRead(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/ReadSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/ReadSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/ReadSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/ReadSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/ReadGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/ReadGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/ReadBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/ReadBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/ReadGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/ReadGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
 		public string BuildCssLinkTopFrame(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "<LINK href=\"../CssPub/TopSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/TopSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "2":
-					return result + "<LINK href=\"../CssPub/TopSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/TopSkyBlue.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "3":
 				case "6":
-					return result + "<LINK href=\"../CssPub/TopGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/TopGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "4":
-					return result + "<LINK href=\"../CssPub/TopBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/TopBrown.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				case "5":
-					return result + "<LINK href=\"../CssPub/TopGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
+					return "<LINK href=\"../CssPub/TopGreen.css\" type=\"text/css\" rel=\"stylesheet\"> \n";
 				default:
-					return result;
+					return "";
 			}
 		}
 
@@ -171,20 +162,19 @@ namespace SECURITY
 		/// </summary>
 		public string CssUrlFile(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "../HtmlEditControlResource/CssStyle/MicrosoftBlueStyle.css";
+					return "../HtmlEditControlResource/CssStyle/MicrosoftBlueStyle.css";
 				case "2":
-					return result + "../HtmlEditControlResource/CssStyle/SkyblueStyle.css";
+					return "../HtmlEditControlResource/CssStyle/SkyblueStyle.css";
 				case "3":
 				case "4":
 				case "5":
 				case "6":
-					return result + "../HtmlEditControlResource/CssStyle/GreenStyle.css";
+					return "../HtmlEditControlResource/CssStyle/GreenStyle.css";
 				default:
-					return result;
+					return "";
 			}
 		}
 
@@ -194,20 +184,19 @@ namespace SECURITY
 		/// </summary>
 		public string StyleImageUrl(string style)
 		{
-			string result = "";
 			switch (style)
 			{
 				case "1":
-					return result + "../HtmlEditControlResource/Images/MicrosoftBlue";
+					return "../HtmlEditControlResource/Images/MicrosoftBlue";
 				case "2":
-					return result + "../HtmlEditControlResource/Images/Skyblue";
+					return "../HtmlEditControlResource/Images/Skyblue";
 				case "3":
 				case "4":
 				case "5":
 				case "6":
-					return result + "../HtmlEditControlResource/Images/Green";
+					return "../HtmlEditControlResource/Images/Green";
 				default:
-					return result;
+					return "";
 			}
 		}
 	}

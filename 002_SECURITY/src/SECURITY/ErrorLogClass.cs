@@ -191,14 +191,11 @@ namespace SECURITY
 	ErrorLogData  objDataSet= new ErrorLogData();
 	// The row is built in a detached table and written through the adapter's InsertCommand, since
 	// its RowState is Added.
-	DataRow ndr_NewRow=objDataSet.NewRow();
+	DataRow Row=objDataSet.NewRow();
 
-	System.Data.DataRow	Row = ndr_NewRow;
 	Row["RequestPath"]=RequestPath;
 	Row["ExceptionMessage"]=ExceptionMessage;
 	Row["IpAddres"]=IpAddres;
-	// RequestPath is assigned twice; the second assignment sets the same value.
-	Row["RequestPath"]=RequestPath;
 	Row["ExceptionStackTrace"]=ExceptionStackTrace;
 	Row["Qtxx"]=Qtxx;
 	// Only the time of day is stored as a string; the DateTime parameter converts it, so the date
@@ -206,7 +203,7 @@ namespace SECURITY
 	Row["ExceptionTime"]=System.DateTime.Now.ToLongTimeString();
 	
 
-	objDataSet.Rows.Add(ndr_NewRow);
+	objDataSet.Rows.Add(Row);
 
 	// All adapter commands are set up on every call; TableMappings.AddRange adds the mapping again
 	// each time, so this instance should save once.

@@ -674,11 +674,9 @@ namespace SECURITY
                         rq = "";
                     else
                         rq = tmprq + "至" + rqrq;
-                    object objecta = alldbsy;
-
                     // The ID is URL-encoded and the title is HTML-encoded, so database text cannot
                     // break the link or the markup.
-                    alldbsy = "" + objecta + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../RCAP/RcapCk2.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + rq + "]</td> \n" +
+                    alldbsy = alldbsy + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../RCAP/RcapCk2.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + rq + "]</td> \n" +
                        "</tr> \n";
 
                     // The first clause stops at maxrowcount - 1 rows when the extra row was
@@ -782,9 +780,7 @@ namespace SECURITY
                     else
                         tmprq = System.DateTime.Parse(ds.Rows[i]["RQ1"].ToString()).ToString("yyyy-MM-dd");
 
-                    object objecta = alldzgg;
-
-                    alldzgg = "" + objecta + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../TZGG/Tzggck.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + tmprq + "]</td> \n" +
+                    alldzgg = alldzgg + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../TZGG/Tzggck.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + tmprq + "]</td> \n" +
                        "</tr> \n";
                     // This uses the same stop rule as the schedule panel. It leaves room for the
                     // "more" row when the count exceeds maxrowcount.
@@ -839,9 +835,7 @@ namespace SECURITY
         {
             // This returns no rows at all, so the mail panel gets neither entries nor padding,
             // unlike the other panels.
-            string alldzyj = "";
-
-            return alldzyj;
+            return "";
 
         }
 
@@ -889,11 +883,9 @@ namespace SECURITY
                     else
                         clickcount = ds.Rows[i]["CD"].ToString();
 
-                    object objecta = allxwxx;
-
                     // The click count is HTML-encoded like the title, even though it comes from
                     // the database.
-                    allxwxx = "" + objecta + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../XWGL/Xwglck.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + tmprq + "]&nbsp;点击" + HttpUtility.HtmlEncode(clickcount) + "次</td> \n" +
+                    allxwxx = allxwxx + "<td class='mainTd'>&nbsp;" + ileaverownum + "、<a href='../XWGL/Xwglck.aspx?id=" + HttpUtility.UrlEncode(ds.Rows[i]["ID"].ToString()) + "'  target=\"_blank\" class='mainList'>" + HttpUtility.HtmlEncode(ds.Rows[i]["BT"].ToString()) + "</a>[" + tmprq + "]&nbsp;点击" + HttpUtility.HtmlEncode(clickcount) + "次</td> \n" +
                        "</tr> \n";
 
                     // This uses the same stop rule as the other panels, keeping the shown count at

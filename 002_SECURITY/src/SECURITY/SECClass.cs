@@ -43,15 +43,13 @@ namespace Security
         /// </summary>
         public object Init_Db()
         {
-            object rt = null;
-
             MainDb = AccessDataLibrary.AccessBase.Setting("MainDb");
             SysDb = AccessDataLibrary.AccessBase.Setting("SysDb");
             UserDb = AccessDataLibrary.AccessBase.Setting("UserDb");
             MrpDb = AccessDataLibrary.AccessBase.Setting("MrpDb");
             HistDb = AccessDataLibrary.AccessBase.Setting("HistDb");
             AssDb = AccessDataLibrary.AccessBase.Setting("AssDb");
-            return rt;
+            return null;
         }
     }
 }
