@@ -221,11 +221,10 @@ namespace SECURITY
         {
             string itemhead = "";
 
-            // The item codes "0" to "3" match the item_ constants. Any other code returns an empty
-            // string.
+            // The item codes are the item_ constants. Any other code returns an empty string.
             switch (item)
             {
-                case "0":
+                case item_dbsy:
                     itemhead = itemhead + "<tr> \n" +
                     "<td width='5%' align='center' class='mainTableHead'>序号</td> \n" +
                     "<td width='10%' align='center' class='mainTableHead'>分类</td> \n" +
@@ -234,7 +233,7 @@ namespace SECURITY
                     "</tr> \n";
                     break;
 
-                case "1":
+                case item_tzgg:
                     itemhead = itemhead + "<tr> \n" +
                     "<td width='5%' align='center' class='mainTableHead'>序号</td> \n" +
                     "<td width='15%' align='center' class='mainTableHead'>分类</td> \n" +
@@ -242,7 +241,7 @@ namespace SECURITY
                     "</tr> \n";
                     break;
 
-                case "2":
+                case item_xwxx:
                     itemhead = itemhead + "<tr> \n" +
                     "<td width='5%' align='center' class='mainTableHead'>序号</td> \n" +
                     "<td width='15%' align='center' class='mainTableHead'>分类</td> \n" +
@@ -250,7 +249,7 @@ namespace SECURITY
                     "</tr> \n";
                     break;
 
-                case "3":
+                case item_wdyj:
                     itemhead = itemhead + "<tr> \n" +
                     "<td width='5%' align='center' class='mainTableHead'>序号</td> \n" +
                     "<td width='10%' align='center' class='mainTableHead'>收信日期</td> \n" +
@@ -275,7 +274,7 @@ namespace SECURITY
             // returns an empty string.
             switch (item)
             {
-                case "0":
+                case item_dbsy:
                     itemlink = itemlink + "<table width='99%' border='0' cellpadding='0' cellspacing='5' class='mainBlackText'> \n" +
                     "<tr> \n" +
                     "<td align='right'>[<a href='#' class='mainLinks'>更多&gt;&gt;</a>]</td> \n" +
@@ -283,7 +282,7 @@ namespace SECURITY
                     "</table> \n";
                     break;
 
-                case "1":
+                case item_tzgg:
                     itemlink = itemlink + "<table width='99%' border='0' cellpadding='0' cellspacing='5' class='mainBlackText'> \n" +
                     "<tr> \n" +
                     "<td align='right'>[<a href='#' class='mainLinks'>更多&gt;&gt;</a>]</td> \n" +
@@ -291,7 +290,7 @@ namespace SECURITY
                     "</table> \n";
                     break;
 
-                case "2":
+                case item_xwxx:
                     itemlink = itemlink + "<table width='99%' border='0' cellpadding='0' cellspacing='5' class='mainBlackText'> \n" +
                     "<tr> \n" +
                     "<td align='right'>[<a href='#' class='mainLinks'>更多&gt;&gt;</a>]</td> \n" +
@@ -299,7 +298,7 @@ namespace SECURITY
                     "</table> \n";
                     break;
 
-                case "3":
+                case item_wdyj:
                     itemlink = itemlink + "<table width='99%' border='0' cellpadding='0' cellspacing='5' class='mainBlackText'> \n" +
                     "<tr> \n" +
                     "<td align='right'>[<a href='#' class='mainLinks'>更多&gt;&gt;</a>]</td> \n" +
@@ -336,19 +335,19 @@ namespace SECURITY
                     // without its text cell.
                     switch (item)
                     {
-                        case "0":
+                        case item_dbsy:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/wait.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "1":
+                        case item_tzgg:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/board.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "2":
+                        case item_xwxx:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/news.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "3":
+                        case item_wdyj:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/mail.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
                     }
@@ -409,19 +408,19 @@ namespace SECURITY
                     "<TD class=\"mainTd3\" noWrap width=\"18\"></TD> \n";
                     switch (item)
                     {
-                        case "0":
+                        case item_dbsy:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/wait.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "1":
+                        case item_tzgg:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/board.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "2":
+                        case item_xwxx:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/news.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "3":
+                        case item_wdyj:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/mail.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
 
                             break;
@@ -446,19 +445,19 @@ namespace SECURITY
                     "<TD class=\"mainTd3\" noWrap width=\"18\"></TD> \n";
                     switch (item)
                     {
-                        case "0":
+                        case item_dbsy:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/wait.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "1":
+                        case item_tzgg:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/board.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "2":
+                        case item_xwxx:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/news.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "3":
+                        case item_wdyj:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/mail.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
 
                             break;
@@ -483,19 +482,19 @@ namespace SECURITY
                     "<TD class=\"mainTd3\" noWrap width=\"18\"></TD> \n";
                     switch (item)
                     {
-                        case "0":
+                        case item_dbsy:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/wait.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "1":
+                        case item_tzgg:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/board.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "2":
+                        case item_xwxx:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/news.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "3":
+                        case item_wdyj:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/mail.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
 
                             break;
@@ -520,19 +519,19 @@ namespace SECURITY
                     "<TD class=\"mainTd3\" noWrap width=\"18\"></TD> \n";
                     switch (item)
                     {
-                        case "0":
+                        case item_dbsy:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/wait.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "1":
+                        case item_tzgg:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/board.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "2":
+                        case item_xwxx:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/news.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
                             break;
 
-                        case "3":
+                        case item_wdyj:
                             itemtable = itemtable + "<TD class=\"mainTd3\" noWrap><IMG height=19 src='images/mail.gif'  align=absMiddle>" + itemtitle + "</TD> \n";
 
                             break;
@@ -555,7 +554,7 @@ namespace SECURITY
 
         /// <summary>
         /// This maps a zmxxsz entry to the rows of its panel. The entry tokens differ from the
-        /// "0"–"3" codes that CreateTitle passes on.
+        /// item_ codes that CreateTitle passes on.
         /// </summary>
         private string CreateContent(string item, string userid, string userssdw, string pass)
         {
@@ -592,19 +591,19 @@ namespace SECURITY
             switch (item)
             {
                 case "dbsy":
-                    alltitle = alltitle + BuildItemTitle(style, "0", title_dbsy);
+                    alltitle = alltitle + BuildItemTitle(style, item_dbsy, title_dbsy);
                     break;
 
                 case "tzgg":
-                    alltitle = alltitle + BuildItemTitle(style, "1", title_tzgg);
+                    alltitle = alltitle + BuildItemTitle(style, item_tzgg, title_tzgg);
                     break;
 
                 case "xw":
-                    alltitle = alltitle + BuildItemTitle(style, "2", title_xwxx);
+                    alltitle = alltitle + BuildItemTitle(style, item_xwxx, title_xwxx);
                     break;
 
                 case "dzyj":
-                    alltitle = alltitle + BuildItemTitle(style, "3", title_wdyj);
+                    alltitle = alltitle + BuildItemTitle(style, item_wdyj, title_wdyj);
                     break;
             }
 
