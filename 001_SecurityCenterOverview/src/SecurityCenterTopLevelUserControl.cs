@@ -164,15 +164,15 @@ namespace Security_Center_Overview
             StandardGraphicalFormatEngine.UpdateTaskButtonsEnabledStatus(_DelegateContainer, _StandardGraphicalFormatEngine, _AppRunTaskByTaskID);
 
             // Fingerprint control link
-            deviceElement ctrtPair;
+            deviceElement ctrlPair;
             // Devices are keyed by their device label. UpdateControl finds them through
             // TableOfDevices.GetDeviceUniqueName.
-            ctrtPair = new deviceElement(eDEVICE_ID.TPM, userCtrlHardwareTPM);
-            _DeviceTable.AddValue(ctrtPair.deviceLabel, ctrtPair);
+            ctrlPair = new deviceElement(eDEVICE_ID.TPM, userCtrlHardwareTPM);
+            _DeviceTable.AddValue(ctrlPair.deviceLabel, ctrlPair);
 
-            ctrtPair = new deviceElement(eDEVICE_ID.FINGERPRINT, userCtrlHardwareFingerprint);
-            _DeviceTable.AddValue(ctrtPair.deviceLabel, ctrtPair);
-            ctrlFingerprint = ctrtPair.myUserControl as UserControlInstalledHardware;
+            ctrlPair = new deviceElement(eDEVICE_ID.FINGERPRINT, userCtrlHardwareFingerprint);
+            _DeviceTable.AddValue(ctrlPair.deviceLabel, ctrlPair);
+            ctrlFingerprint = ctrlPair.myUserControl as UserControlInstalledHardware;
             Debug.Assert(ctrlFingerprint != null);
             if(ctrlFingerprint != null)
             {
@@ -182,11 +182,11 @@ namespace Security_Center_Overview
                 ctrlFingerprint.LinkClicked += linkLabelFingerprint_LinkClicked;
             }
 
-            ctrtPair = new deviceElement(eDEVICE_ID.SMARTCARD, userCtrlHardwareSmartcard);
-            _DeviceTable.AddValue(ctrtPair.deviceLabel, ctrtPair);
+            ctrlPair = new deviceElement(eDEVICE_ID.SMARTCARD, userCtrlHardwareSmartcard);
+            _DeviceTable.AddValue(ctrlPair.deviceLabel, ctrlPair);
 
-            ctrtPair = new deviceElement(eDEVICE_ID.CONTACTLESS_SMARTCARD, userCtrlHardwareContactless);
-            _DeviceTable.AddValue(ctrtPair.deviceLabel, ctrtPair);
+            ctrlPair = new deviceElement(eDEVICE_ID.CONTACTLESS_SMARTCARD, userCtrlHardwareContactless);
+            _DeviceTable.AddValue(ctrlPair.deviceLabel, ctrlPair);
 
             linkLabelRunSecurityConfigWizard.Text = StandardGraphicalElement.GetText(_DelegateContainer, SecurityCenterControls.eUIScreens.eAllScreens, SecurityCenterControls.eScreenComponent.DevicesAndPersonalization.ToString() + "." + eTASK_ID.SECURITY_CONFIG.ToString());
 
@@ -678,7 +678,7 @@ namespace Security_Center_Overview
 
         public void ThreadPoolExecutor()
         {
-            ThreadPool.QueueUserWorkItem(PerformTask1);
+            ThreadPool.QueueUserWorkItem(ExecuteSecurityCenterAssembly);
         }
 
         /// <summary>
@@ -686,7 +686,7 @@ namespace Security_Center_Overview
         /// AppDomain, as the comment on fnStartLocalAssembly requires. The domain is unloaded when
         /// the assembly returns; a failure, such as a missing AppPath, is logged with the path tried.
         /// </summary>
-        private void PerformTask1(object state)
+        private void ExecuteSecurityCenterAssembly(object state)
         {
             String sPath = String.Empty;
             try
@@ -711,7 +711,6 @@ namespace Security_Center_Overview
         private static String GetPathtoSecurityCenter()
         {
             ArrayList Apppath = new ArrayList();
-            string Value1;
             try
             {
                 RegistryKey start = Registry.LocalMachine;
@@ -737,8 +736,7 @@ namespace Security_Center_Overview
 
             catch (Exception)
             {
-                Value1 = String.Empty;
-                return Value1;
+                return String.Empty;
             }
             if (Apppath.Count == 0)
             {
@@ -811,7 +809,7 @@ namespace Security_Center_Overview
             int tasknumber = (int)taskID;
             // Only task numbers 1 through 17 are dispatched. Other values, and slots with no
             // registered delegate, are ignored.
-            if (tasknumber > 0 && tasknumber < 18)
+            if (tasknumber > 0 && tasknumber < _DelegateContainer.maxNumberofDelegatesEnableTasks)
             {
                 if (_DelegateContainer.ArrayOfDelegatesEnableTasks[tasknumber] != null )
                 {
