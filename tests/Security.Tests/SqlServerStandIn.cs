@@ -25,7 +25,7 @@ namespace Security.Tests
 			while (!File.Exists(Path.Combine(root, "Security.sln")))
 				root = Path.GetDirectoryName(root.TrimEnd('/'));
 			string stub = Path.Combine(root, "stubs", "SqlServer", "bin", configuration, "net10.0", "SqlServer.dll");
-			string schema = Path.Combine(root, "002_SECURITY", "sql", "schema.sql");
+			string schema = Path.Combine(root, "SECURITY", "sql", "schema.sql");
 			server = Process.Start(new ProcessStartInfo("dotnet", "\"" + stub + "\" 14331 \"" + database + "\" \"" + schema + "\"") { UseShellExecute = false });
 			for (int i = 0; ; i++)
 			{
